@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Kept across scene loads so the static instance survives menu and level switches; the last Awake
+/// to run overwrites instance.
+/// </summary>
+public class SceneController : MonoBehaviour
+{
+    public static SceneController instance;
+    private UnityAction LoadAction;
+    private void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+        instance = this;
+    }
+
+    void Start ()
+    {
+        SceneManager.sceneLoaded += SceneManager_sceneLoaded;
+        SceneManager.activeSceneChanged += SceneManagerOnActiveSceneChanged;
+        SceneManager.sceneUnloaded += SceneManagerOnSceneUnloaded;
+    }
+
+    private void SceneManagerOnActiveSceneChanged(Scene arg0, Scene scene)
+    {
+        Debug.Log("Scene changed " + arg0.name + " to " + scene.name);
+    }
+
+    private void SceneManagerOnSceneUnloaded(Scene arg0)
+    {
+        Debug.Log("Scene unloaded " + arg0.name);
+    }
+
+    private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
+    {
+        Debug.Log("Scene loaded " + arg0.name);
+        if (LoadAction != null) LoadAction();
+    }
+
+    public AsyncOperation LoadMenuScene()
+    {
+        return SceneManager.LoadSceneAsync("MenuScene");
+    }
+
+    /// <summary>
+    /// Only one callback is held: a second LoadLevel before the first scene loads replaces the
+    /// first callback, and it fires on every later sceneLoaded too, including the menu.
+    /// </summary>
+    public void LoadLevel(string sceneName, UnityAction onLoadAction = null)
+    {
+        LoadAction = onLoadAction;
+        // Additive, so the current scene stays loaded; pair with UnloadLevel using the same name.
+        SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
+    }
+
+    public void UnloadLevel(string sceneName)
+    {
+        SceneManager.UnloadScene(sceneName);
+    }
+}
