@@ -36,6 +36,7 @@ public class Car2D : MonoBehaviour
 
     void Awake()
     {
+        setupWheels();
     }
 
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using CnControls;
 using UniRx;
 using UnityEngine.UI;
-using UniRx.Triggers;
 
 /// <summary>
 /// This class implements a toon car 2d platformer style control of a 2d wheeled vehicle built with wheeljoint2d with JointMotors2D, circle colliders and rigidbody2D to create a car that can be controlled with traditional 2d side scrolling controls.

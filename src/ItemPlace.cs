@@ -1,0 +1,5 @@
+public enum ItemPlace
+{
+    leftfoot,
+    rightfoot
+}
