@@ -35,13 +35,23 @@ public static class Program
         menu.ShowTracks();
         game.StartGame("Hills");
         SceneBuilder.Frames(10);
-        Console.WriteLine("At the start, hand brake " + car.handBreak + ", wheels held: " + car.car.wheels[0].wheelJoint.useMotor);
+        Console.WriteLine("At the start, hand brake " + car.handBreak + ", wheel motors on " + car.car.wheels[0].wheelJoint.useMotor
+            + " at speed " + car.car.wheels[0].wheelJoint.motor.motorSpeed);
 
         CnInputManager.Press("Accel");
         car.m_Rigidbody.velocity = new Vector2(15, 0);
         SceneBuilder.Frames(100);
         Console.WriteLine("Accel held: " + car.speedInKmH + " km/h, " + menu.gameUI.text.text
             + ", camera size " + menu.carInitializer.camera.GetComponent<Camera>().orthographicSize.ToString("0.00"));
+
+        CnInputManager.Release("Accel");
+        CnInputManager.Press("Break");
+        SceneBuilder.Frames(5);
+        Console.WriteLine("Break: wheel motors on " + car.car.wheels[0].wheelJoint.useMotor + " at speed " + car.car.wheels[0].wheelJoint.motor.motorSpeed);
+        CnInputManager.Release("Break");
+        SceneBuilder.Frames(5);
+        Console.WriteLine("Coasting: wheel motors on " + car.car.wheels[0].wheelJoint.useMotor);
+        CnInputManager.Press("Accel");
 
         Fuel fuel = SceneBuilder.AddFuel(car.transform.position + new Vector3(2, 0, 0));
         SceneBuilder.Frames(1);
