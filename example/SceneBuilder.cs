@@ -20,6 +20,7 @@ public static class SceneBuilder
 
         var game = Add<GameController>(scene, "GameController");
         game.startPosition = Child(scene, "TrackStart").transform;
+        game.startPosition.position = new Vector3(100, 0, 0);
         Ground = Add<Collider2D>(scene, "Ground");
         Ground.gameObject.tag = "Ground";
 
