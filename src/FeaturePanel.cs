@@ -36,7 +36,6 @@ public class FeaturePanel : MonoBehaviour
             || !player.UpgradeCurrentOwnedVehicle(num, level))
             return;
 
-        player.currentVehicle.Value.levels[num] = level;
         SetLevel(level);
         panel.ReinitVehicle();
     }

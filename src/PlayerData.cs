@@ -100,10 +100,9 @@ public class PlayerData
         bestScore = new ReactiveProperty<int>(0);
         gold = new ReactiveProperty<int>(0);
         stars = new ReactiveProperty<int>(0);
-        // The current vehicle is a separate instance from the owned one; they are matched by Name
-        // ("Car"), not by reference.
+        // The current vehicle is the owned entry itself, so an upgrade written there is the one read.
         currentVehicle = new ReactiveProperty<VehicleInfo>(new VehicleInfo());
-        var defaultCar = new VehicleInfo { levels = new int[4] };
+        var defaultCar = currentVehicle.Value;
         vehiclesOwned.Add(defaultCar);
 
         persistent = new PlayerStaticData();

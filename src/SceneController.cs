@@ -36,7 +36,9 @@ public class SceneController : MonoBehaviour
     private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
     {
         Debug.Log("Scene loaded " + arg0.name);
-        if (LoadAction != null) LoadAction();
+        UnityAction action = LoadAction;
+        LoadAction = null;
+        if (action != null) action();
     }
 
     public AsyncOperation LoadMenuScene()
@@ -46,7 +48,7 @@ public class SceneController : MonoBehaviour
 
     /// <summary>
     /// Only one callback is held: a second LoadLevel before the first scene loads replaces the
-    /// first callback, and it fires on every later sceneLoaded too, including the menu.
+    /// first callback. It fires once, on the next sceneLoaded.
     /// </summary>
     public void LoadLevel(string sceneName, UnityAction onLoadAction = null)
     {

@@ -176,6 +176,8 @@ public class SceneTests : GameTest
         SceneManager.sceneUnloaded += scene => unloaded = scene.name;
         SceneController.instance.LoadLevel("Hills", () => loads++);
         Assert.Equal(1, loads);
+        SceneController.instance.LoadMenuScene();
+        Assert.Equal(1, loads);
         SceneController.instance.UnloadLevel("Hills");
         Assert.Equal("Hills", unloaded);
     }
