@@ -43,9 +43,7 @@ public class MenuCarInitializer : MonoBehaviour
         // VehicleInfo.Name.
         UnityEngine.Object prefab = Resources.Load( "Vehicles/" + name );
 
-        GameObject go = Instantiate( prefab, InitPosition.position, InitPosition.rotation ) as GameObject;
-
-        return go;
+        return Instantiate( prefab, InitPosition.position, InitPosition.rotation ) as GameObject;
     }
 
 

@@ -102,8 +102,7 @@ public class PlayerData
         stars = new ReactiveProperty<int>(0);
         // The current vehicle is the owned entry itself, so an upgrade written there is the one read.
         currentVehicle = new ReactiveProperty<VehicleInfo>(new VehicleInfo());
-        var defaultCar = currentVehicle.Value;
-        vehiclesOwned.Add(defaultCar);
+        vehiclesOwned.Add(currentVehicle.Value);
 
         persistent = new PlayerStaticData();
         sound = new ReactiveProperty<bool>();
