@@ -23,19 +23,19 @@ public class SceneController : MonoBehaviour
         SceneManager.sceneUnloaded += SceneManagerOnSceneUnloaded;
     }
 
-    private void SceneManagerOnActiveSceneChanged(Scene arg0, Scene scene)
+    private void SceneManagerOnActiveSceneChanged(Scene previous, Scene scene)
     {
-        Debug.Log("Scene changed " + arg0.name + " to " + scene.name);
+        Debug.Log("Scene changed " + previous.name + " to " + scene.name);
     }
 
-    private void SceneManagerOnSceneUnloaded(Scene arg0)
+    private void SceneManagerOnSceneUnloaded(Scene scene)
     {
-        Debug.Log("Scene unloaded " + arg0.name);
+        Debug.Log("Scene unloaded " + scene.name);
     }
 
-    private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
+    private void SceneManager_sceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        Debug.Log("Scene loaded " + arg0.name);
+        Debug.Log("Scene loaded " + scene.name);
         UnityAction action = LoadAction;
         LoadAction = null;
         if (action != null) action();
