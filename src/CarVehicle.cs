@@ -8,11 +8,6 @@ public class CarVehicle : IVehicle
     public SpinFeature feature_4;
     
 
-    public CarVehicle()
-        : base()
-    {
-    }
-
     /// <summary>
     /// levels must hold at least four entries: engine, suspension, wheels, spin, in that order.
     /// </summary>

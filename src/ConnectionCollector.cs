@@ -12,7 +12,7 @@ public class ConnectionCollector
     /// <summary>
     /// Setter-only property, so "collector.add = x" registers x the same way as Add(x).
     /// </summary>
-    public IDisposable @add
+    public IDisposable add
     {
         set
         {
